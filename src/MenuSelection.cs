@@ -48,7 +48,7 @@ public class MenuSelection : MonoBehaviour
 				{
 					if(LevelManager.endlessMode)
 					{
-						LevelRandomizer.loadRandomLevel();
+						AlternateLevelRandomizer.loadRandomLevel();
 					}
 					else
 					{
