@@ -19,7 +19,7 @@ namespace UnityEngine {
 	}
 
 	public class Animator : Behaviour {
-		private Dictionary<string, bool> parameters = new Dictionary<string, bool>();
+		internal Dictionary<string, bool> parameters = new Dictionary<string, bool>();
 		public string state;
 
 		public void SetTrigger (string name) {

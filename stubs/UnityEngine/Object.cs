@@ -96,6 +96,10 @@ namespace UnityEngine {
 				behaviour.awoken = false;
 				behaviour.started = false;
 			}
+			Animator animator = copy as Animator;
+			if (animator != null) {
+				animator.parameters = new Dictionary<string, bool>(animator.parameters);
+			}
 			return copy;
 		}
 	}
