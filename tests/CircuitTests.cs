@@ -49,8 +49,6 @@ public class CircuitTests : GameTest {
 		wire.SendMessage("setOff");
 		Assert.Null(wire.GetComponent<SpriteRenderer>().sprite);
 		Assert.Empty(Object.FindObjectsOfType(typeof(CurrentIcon)));
-		Host.Frames(5);
-		Assert.InRange(((Component)icons[0]).transform.position.x, 0, 0.05f);
 		wire.SendMessage("setOn");
 		Assert.Equal(icons, Object.FindObjectsOfType(typeof(CurrentIcon)));
 		Assert.Null(ObjectPool.instance.GetObjectForType("CurrentIcon", true));

@@ -277,6 +277,13 @@ public class LevelFlowTests : GameTest {
 		Assert.InRange(Alpha(splash), 0.1f, 0.9f);
 		Host.RunFor(1);
 		Assert.Equal("MainMenu", Application.loadedLevelName);
+
+		Application.LoadLevel("Splash");
+		Make("Splash").AddComponent<SplashScreen>();
+		Host.RunFor(0.9f);
+		Assert.Equal("Splash", Application.loadedLevelName);
+		Host.RunFor(0.2f);
+		Assert.Equal("MainMenu", Application.loadedLevelName);
 	}
 
 	[Fact]
