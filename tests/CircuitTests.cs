@@ -3,10 +3,6 @@ using Xunit;
 
 public class CircuitTests : GameTest {
 
-	private static bool On (GameObject part) {
-		return part.GetComponent<BasePoweredCompontent>().getState();
-	}
-
 	[Fact]
 	public void PowerButtonClickPowersItsCircuitAndCountsAMove () {
 		Level level = new Level();

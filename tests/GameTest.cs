@@ -40,6 +40,10 @@ public class GameTest : IDisposable {
 		return fader;
 	}
 
+	protected static bool On (GameObject part) {
+		return part.GetComponent<BasePoweredCompontent>().getState();
+	}
+
 	protected static float Alpha (GameObject target) {
 		return target.GetComponent<SpriteRenderer>().color.a;
 	}

@@ -11,10 +11,6 @@ public class LevelFlowTests : GameTest {
 		return level;
 	}
 
-	private static bool On (GameObject part) {
-		return part.GetComponent<BasePoweredCompontent>().getState();
-	}
-
 	[Fact]
 	public void WinningLocksTheInputsAndShowsTheWinScreen () {
 		Level level = new Level();
