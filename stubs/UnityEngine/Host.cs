@@ -46,19 +46,19 @@ namespace UnityEngine {
 			foreach (MonoBehaviour behaviour in behaviours()) {
 				if (!behaviour.awoken && behaviour.gameObject.activeInHierarchy) {
 					behaviour.awoken = true;
-					call(behaviour, "Awake");
+					GameObject.Invoke(behaviour, "Awake", new object[0]);
 				}
 			}
 			foreach (MonoBehaviour behaviour in behaviours()) {
 				if (!behaviour.started && behaviour.enabled && behaviour.gameObject.activeInHierarchy) {
 					behaviour.started = true;
-					call(behaviour, "Start");
+					GameObject.Invoke(behaviour, "Start", new object[0]);
 				}
 			}
 			mouse();
 			foreach (MonoBehaviour behaviour in behaviours()) {
-				if (behaviour.started && behaviour.enabled && behaviour.gameObject.activeInHierarchy && !behaviour.gameObject.destroyed) {
-					call(behaviour, "Update");
+				if (behaviour.started && behaviour.enabled && behaviour.gameObject.activeInHierarchy) {
+					GameObject.Invoke(behaviour, "Update", new object[0]);
 				}
 			}
 		}
@@ -102,10 +102,6 @@ namespace UnityEngine {
 				}
 			}
 			return found;
-		}
-
-		private static void call (MonoBehaviour behaviour, string methodName) {
-			GameObject.Invoke(behaviour, methodName, new object[0]);
 		}
 
 		/// <summary>
