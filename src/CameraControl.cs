@@ -45,7 +45,8 @@ public class CameraControl : MonoBehaviour
 	void Update () 
 	{
 		//If user is clicking the mouse we need to check the movement between this update and the last one so start tracking if it isn't already
-		if(Input.GetMouseButton(0)) //left mouse button
+		//A press during the snap to a page waits until the holder has settled, then starts a new swipe
+		if(Input.GetMouseButton(0) && !isMoving) //left mouse button
 		{
 			if(!isSwiping)
 			{

@@ -17,7 +17,7 @@ public class MusicLoop : MonoBehaviour
 	void Start () 
 	{
 		// The first instance keeps playing across scenes; copies brought in by later scene loads
-		// destroy themselves.
+		// stop updating and destroy themselves.
 		if(musicInstance == null)
 		{
 			music = this.gameObject.GetComponent<AudioSource>();
@@ -28,6 +28,7 @@ public class MusicLoop : MonoBehaviour
 		}
 		else
 		{
+			this.enabled = false;
 			GameObject.Destroy(this.gameObject);
 		}
 	}

@@ -259,6 +259,22 @@ public class LevelFlowTests : GameTest {
 		Host.RunFor(1);
 		Assert.Equal(-1.79f - 4.6f, holder.transform.position.x, 3);
 		Assert.True(pages[1].GetComponent<Animator>().GetBool("isOn"));
+
+		// A press while the holder still snaps to the next page lets the snap go on.
+		Host.Mouse(new Vector3(1, 0, 0), true);
+		Host.Frame();
+		Host.Mouse(new Vector3(-1, 0, 0), true);
+		Host.Frame();
+		Host.Mouse(new Vector3(-1, 0, 0), false);
+		Host.Frames(5);
+		float snapping = holder.transform.position.x;
+		Host.Mouse(new Vector3(-1, 0, 0), true);
+		Host.Frame();
+		Assert.True(holder.transform.position.x < snapping);
+		Host.Mouse(new Vector3(-1, 0, 0), false);
+		Host.RunFor(1);
+		Assert.Equal(-1.79f - 9.2f, holder.transform.position.x, 3);
+		Assert.True(pages[2].GetComponent<Animator>().GetBool("isOn"));
 	}
 
 	[Fact]

@@ -331,6 +331,7 @@ public class MenuTests : GameTest {
 		GameScores.scores.randomizeEndRoutine();
 		GameScores.scores.addTutorialViewed("OrTutorial");
 		Object.Destroy(GameScores.scores.gameObject);
+		Host.Frame();
 		GameScores.currentLevelScores = new Hashtable();
 		GameScores.currentButtons = GameScores.totalEndlessScore = 0;
 

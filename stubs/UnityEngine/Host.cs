@@ -19,6 +19,7 @@ namespace UnityEngine {
 			foreach (GameObject gameObject in GameObject.scene.ToArray()) {
 				gameObject.Remove(true);
 			}
+			GameObject.destroying.Clear();
 			Resources.assets.Clear();
 			PlayerPrefs.values.Clear();
 			Input.mouseDown = wasDown = false;
@@ -39,7 +40,7 @@ namespace UnityEngine {
 
 		/// <summary>
 		/// One frame: Awake on every new component, then Start, then the mouse messages, then Update,
-		/// each on active objects only.
+		/// each on active objects only; then what was destroyed leaves the scene.
 		/// </summary>
 		public static void Frame () {
 			Time.deltaTime = frameTime;
@@ -61,6 +62,10 @@ namespace UnityEngine {
 					GameObject.Invoke(behaviour, "Update", new object[0]);
 				}
 			}
+			foreach (GameObject gameObject in GameObject.destroying) {
+				gameObject.Remove(true);
+			}
+			GameObject.destroying.Clear();
 		}
 
 		public static void Frames (int count) {

@@ -28,8 +28,11 @@ namespace UnityEngine {
 			return copy;
 		}
 
+		/// <summary>
+		/// As in Unity, the object is destroyed once the current frame's Updates have run.
+		/// </summary>
 		public static void Destroy (Object obj) {
-			((GameObject)obj).Remove(true);
+			GameObject.destroying.Add((GameObject)obj);
 		}
 
 		public static void DontDestroyOnLoad (Object target) {
@@ -122,6 +125,7 @@ namespace UnityEngine {
 		/// Every object of the loaded scene, in the order made.
 		/// </summary>
 		internal static List<GameObject> scene = new List<GameObject>();
+		internal static List<GameObject> destroying = new List<GameObject>();
 
 		internal List<Component> components = new List<Component>();
 		internal bool kept;
