@@ -12,8 +12,7 @@ public class LevelButtonCreator : MonoBehaviour
 	//Track existing bars created - app is capped at 100 levels, 4 bars between sets needed
 	private int barsSpawned = 0;
 	/// <summary>
-	/// Column spacing. These fields are shadowed inside spawnLevelButtons, where locals of the same
-	/// names hold the running position, and this. is used to reach the spacing.
+	/// Column spacing; yOffset is the row spacing and setOffset the shift from one set to the next.
 	/// </summary>
 	private float xOffset = 0.895f;
 	private float yOffset = 1.15f;
@@ -39,8 +38,8 @@ public class LevelButtonCreator : MonoBehaviour
 	{
 		ArrayList names = LevelIndex.getTierOneLevelNames();
 		
-		float yOffset = this.gameObject.transform.position.y;
-		float xOffset = this.gameObject.transform.position.x;
+		float yPosition = this.gameObject.transform.position.y;
+		float xPosition = this.gameObject.transform.position.x;
 
 		for(int i = 0; i < names.Count; i++)
 		{	
@@ -75,10 +74,10 @@ public class LevelButtonCreator : MonoBehaviour
 			}
 			button.transform.parent = this.gameObject.transform;
 			LevelSelectButton buttonScript = button.GetComponent<LevelSelectButton>();
-			Vector3 pos = new Vector3(xOffset, yOffset, -1);
+			Vector3 pos = new Vector3(xPosition, yPosition, -1);
 
 			buttonScript.setupButton(pos, levelNumber);
-			xOffset += this.xOffset;
+			xPosition += this.xOffset;
 			// At the end of each row, x is moved back to the row start and y moves down one row.
 			if((i + 1) % numPerRow == 0)
 			{
@@ -86,17 +85,17 @@ public class LevelButtonCreator : MonoBehaviour
 				if(barsSpawned < 4)
 				{
 					GameObject bar = ObjectPool.instance.GetObjectForType("StraightBar", false);
-					bar.transform.position = new Vector3(0, yOffset - this.yOffset/2, -1);
+					bar.transform.position = new Vector3(0, yPosition - this.yOffset/2, -1);
 					barsSpawned++;
 				}
-				yOffset -= this.yOffset;
-				xOffset -= (this.xOffset * numPerRow);
+				yPosition -= this.yOffset;
+				xPosition -= (this.xOffset * numPerRow);
 			}
 			//Set offset
 			if((i + 1) % numPerSet == 0)
 			{
-				xOffset += setOffset;
-				yOffset += (this.yOffset * (numPerSet/numPerRow));
+				xPosition += setOffset;
+				yPosition += (this.yOffset * (numPerSet/numPerRow));
 			}
 		}
 	}
