@@ -206,8 +206,7 @@ public class EndScreen : MonoBehaviour {
 	/// shown.
 	/// </summary>
 	void requestBanner() {
-		string adUnitId = string.Empty;
-		adUnitId = "YOUR_AD_UNIT_ID";
+		string adUnitId = "YOUR_AD_UNIT_ID";
 		
 		// Create a smart banner at the bottom of the screen.
 		banner = new GoogleMobileAds.Api.BannerView (adUnitId, GoogleMobileAds.Api.AdSize.SmartBanner, GoogleMobileAds.Api.AdPosition.Bottom);

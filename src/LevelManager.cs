@@ -32,11 +32,11 @@ public class LevelManager : MonoBehaviour {
 
 	//Every power button and two-way switch of the level
 	private static void sendToInputs (string message) {
-		foreach (Object input in FindObjectsOfType(typeof(PowerButton))) {
-			((Component)input).SendMessage(message);
+		foreach (Component input in FindObjectsOfType(typeof(PowerButton))) {
+			input.SendMessage(message);
 		}
-		foreach (Object input in FindObjectsOfType(typeof(TwoWaySwitch))) {
-			((Component)input).SendMessage(message);
+		foreach (Component input in FindObjectsOfType(typeof(TwoWaySwitch))) {
+			input.SendMessage(message);
 		}
 	}
 }
