@@ -38,7 +38,7 @@ public class CircuitTests : GameTest {
 		Assert.Same(onSprite, wire.GetComponent<SpriteRenderer>().sprite);
 		Assert.Equal(0.3f, ((Component)icons[1]).transform.position.x, 3);
 		Host.Frames(7);
-		Assert.Equal(7 * 0.02f, ((Component)icons[0]).transform.position.x, 3);
+		Assert.Equal(7 * Host.frameTime, ((Component)icons[0]).transform.position.x, 3);
 		Host.Frames(10);
 		Assert.InRange(((Component)icons[0]).transform.position.x, 0, 0.05f);
 
@@ -75,7 +75,7 @@ public class CircuitTests : GameTest {
 
 	[Fact]
 	public void TwoWaySwitchClickRoutesItsInputToTheOtherOutput () {
-		Level level = new Level();
+		new Level();
 		TwoWaySwitch twoWay = Make<TwoWaySwitch>("Switch", 0, -4);
 		twoWay.gameObject.AddComponent<Animator>();
 		twoWay.gameObject.AddComponent<AudioSource>();

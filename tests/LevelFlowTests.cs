@@ -96,7 +96,7 @@ public class LevelFlowTests : GameTest {
 		Assert.Equal("LevelSelect", Application.loadedLevelName);
 	}
 
-	private static GameObject PauseMenu (Level level) {
+	private static GameObject PauseMenu () {
 		GameObject menu = Make("Menu", -8);
 		Menu script = menu.AddComponent<Menu>();
 		script.levelManager = GameObject.Find("LevelManager");
@@ -128,7 +128,7 @@ public class LevelFlowTests : GameTest {
 	[Fact]
 	public void PauseMenuResumesRestartsAndLeavesTheLevel () {
 		Level level = new Level();
-		GameObject menu = PauseMenu(level);
+		GameObject menu = PauseMenu();
 		Assert.Equal("TIER ONE", GameObject.Find("TierName").GetComponent<TextMesh>().text);
 		Assert.Equal("LEVEL 1", GameObject.Find("LevelName").GetComponent<TextMesh>().text);
 		Host.Click(level.powerButtons[0]);
@@ -149,14 +149,16 @@ public class LevelFlowTests : GameTest {
 		Host.RunFor(0.6f);
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 
-		menu = PauseMenu(new Level());
+		new Level();
+		menu = PauseMenu();
 		Open(menu);
 		Host.Click(GameObject.Find("LevelSelect"));
 		Host.RunFor(1.1f);
 		Assert.Equal("LevelSelect", Application.loadedLevelName);
 
 		PlayerPrefs.SetString("LevelType", "Endless");
-		menu = PauseMenu(new Level());
+		new Level();
+		menu = PauseMenu();
 		Assert.Equal("NEW LEVEL", GameObject.Find("LevelSelect").transform.FindChild("Label").GetComponent<TextMesh>().text);
 		Open(menu);
 		Host.Click(GameObject.Find("LevelSelect"));
